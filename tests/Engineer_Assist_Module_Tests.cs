@@ -37,12 +37,15 @@ public class Engineer_Assist_Module_Tests
         var module = Fly(inclination: 28.5, period: 90061.7, latitude: -0.1234);
         Assert.Equal(28.5, Read(module, "Inclination"));
         Assert.Equal("1.01:01:01", Read(module, "Period"));
+        Assert.Equal("34722.05:20:00", Read(Fly(period: 3e9), "Period"));
         Assert.Equal("-0.123", Read(module, "LAT"));
     }
 
     [Fact]
-    public void Latitude_is_NA_on_an_escape_orbit()
+    public void Latitude_and_period_are_NA_on_an_escape_orbit()
     {
-        Assert.Equal("N/A", Read(Fly(eccentricity: 1, latitude: 12.3), "LAT"));
+        var module = Fly(eccentricity: 1, period: double.PositiveInfinity, latitude: 12.3);
+        Assert.Equal("N/A", Read(module, "LAT"));
+        Assert.Equal("N/A", Read(module, "Period"));
     }
 }

@@ -82,9 +82,14 @@ namespace Low_Expectations
 
             Inclination = vessel.GetCurrentOrbit().inclination;
 
-            Period_Converter = TimeSpan.FromSeconds((int)vessel.GetCurrentOrbit().period);
+            if (Math.Abs(vessel.GetCurrentOrbit().period) < TimeSpan.MaxValue.TotalSeconds)
+            {
+                Period_Converter = TimeSpan.FromSeconds(Math.Truncate(vessel.GetCurrentOrbit().period));
 
-            Period = Period_Converter.ToString();
+                Period = Period_Converter.ToString();
+            }
+            else
+                Period = "N/A";
 
             if (vessel.GetCurrentOrbit().eccentricity < 1)
                 LAT = vessel.latitude.ToString("F3");
