@@ -21,8 +21,6 @@ namespace Low_Expectations
         [KSPField(isPersistant = false, guiActive = true, guiActiveEditor = false, guiName = " Period ")]
         private string Period;
 
-        TimeSpan Period_Converter;
-
         [KSPField(isPersistant = false, guiActive = true, guiActiveEditor = false, guiName = " Latitude ")]
         private string LAT;
 
@@ -83,11 +81,7 @@ namespace Low_Expectations
             Inclination = vessel.GetCurrentOrbit().inclination;
 
             if (Math.Abs(vessel.GetCurrentOrbit().period) < TimeSpan.MaxValue.TotalSeconds)
-            {
-                Period_Converter = TimeSpan.FromSeconds(Math.Truncate(vessel.GetCurrentOrbit().period));
-
-                Period = Period_Converter.ToString();
-            }
+                Period = TimeSpan.FromSeconds(Math.Truncate(vessel.GetCurrentOrbit().period)).ToString();
             else
                 Period = "N/A";
 
