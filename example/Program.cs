@@ -10,9 +10,9 @@ if (args.Length != 7)
     Console.WriteLine("usage: dotnet run --project example -- ApA PeA inclination period eccentricity latitude height_from_terrain");
     return;
 }
-var n = args.Select(arg => double.Parse(arg, CultureInfo.InvariantCulture)).ToArray();
-var orbit = new Orbit { ApA = n[0], PeA = n[1], inclination = n[2], period = n[3], eccentricity = n[4] };
-var module = new Engineer_Assist_Module { vessel = new Vessel { orbit = orbit, latitude = n[5], heightFromTerrain = n[6] } };
+var numbers = args.Select(arg => double.Parse(arg, CultureInfo.InvariantCulture)).ToArray();
+var orbit = new Orbit { ApA = numbers[0], PeA = numbers[1], inclination = numbers[2], period = numbers[3], eccentricity = numbers[4] };
+var module = new Engineer_Assist_Module { vessel = new Vessel { orbit = orbit, latitude = numbers[5], heightFromTerrain = numbers[6] } };
 module.OnUpdate();
 
 foreach (var field in typeof(Engineer_Assist_Module).GetFields(BindingFlags.Instance | BindingFlags.NonPublic))
